@@ -82,10 +82,9 @@ namespace Ixrora.Shared.Utils.Extensions
             }
 
             int bitlen = BinaryOperations.GetBitLength(Convert.ToUInt64(instance));
-            // Values of up to 8 bits give one byte; wider values are grown by bitlen % 16, e.g. 12
-            // bits become 24 and three bytes, 17 bits become 18 and two bytes, so the result is
-            // not always a whole multiple of the value's width.
-            bitlen = bitlen + ((bitlen > 8) ? (((16 - (bitlen % 16)) > 0) ? (bitlen % 16) : 16) : 0);
+            // Values of up to 8 bits give one byte; wider values are grown to the next multiple of
+            // 16 bits, e.g. 12 bits become 16 and two bytes, 17 bits become 32 and four bytes.
+            bitlen = bitlen + ((bitlen > 8) ? (((bitlen % 16) > 0) ? (16 - (bitlen % 16)) : 0) : 0);
 
             byte[] buf = new byte[bitlen / 8];
             int rngfrom = 0;

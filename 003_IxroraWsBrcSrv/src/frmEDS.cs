@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+namespace Ixrora.Ws.BrcSrv
+{
+	/// <summary>
+	/// Сертификаты проверки ЭЦП; изменяет Program.Logic.Settings.Certificates на месте
+	/// </summary>
+	public partial class frmEDS : Form
+	{
+		public frmEDS()
+		{
+			InitializeComponent();
+			_list.Items.AddRange(Program.Logic.Settings.Certificates.ToArray());
+		}
+
+		private void OnButton_Add_Click(object sender, EventArgs e)
+		{
+			using (OpenFileDialog dialog = new OpenFileDialog())
+			{
+				dialog.Filter = "Сертификаты (*.cer;*.crt;*.der)|*.cer;*.crt;*.der|Все файлы (*.*)|*.*";
+				if (dialog.ShowDialog(this) != DialogResult.OK) return;
+
+				BarcodeEDSCertificate certificate = new BarcodeEDSCertificate(
+					Path.GetFileNameWithoutExtension(dialog.FileName),
+					File.ReadAllBytes(dialog.FileName));
+				Program.Logic.Settings.Certificates.Add(certificate);
+				_list.Items.Add(certificate);
+			}
+		}
+
+		private void OnButton_Remove_Click(object sender, EventArgs e)
+		{
+			BarcodeEDSCertificate certificate = _list.SelectedItem as BarcodeEDSCertificate;
+			if (certificate == null) return;
+
+			Program.Logic.Settings.Certificates.Remove(certificate);
+			_list.Items.Remove(certificate);
+		}
+	}
+}

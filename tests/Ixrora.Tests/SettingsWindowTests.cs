@@ -1,0 +1,185 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Ixrora.Ws.BrcSrv;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Ixrora.Tests
+{
+    public class SettingsWindowTests
+    {
+        static void SaveDefaults(Action<ApplicationSettings> change)
+        {
+            var settings = Ui.Settings;
+            System.IO.File.Delete(ApplicationSettings.FileName);
+            settings.Load();
+            change(settings);
+            settings.Save();
+        }
+
+        [Fact]
+        public void SavedSettingsShowAndOkSavesAndCancelReloads()
+        {
+            Ui.Run(() =>
+            {
+                SaveDefaults(s =>
+                {
+                    s.AutoStartScanner = true;
+                    s.PortSpeed = 19200;
+                    s.CodePage = 866;
+                    s.HandlerType = HandlerTypesEnum.Clipboard;
+                });
+                var form = Ui.Open();
+                Assert.True(Ui.Get<CheckBox>(form, "_check_2").Checked);
+                Assert.False(Ui.Get<CheckBox>(form, "_check_3").Checked);
+                Assert.Equal("19200", Ui.Get<ComboBox>(form, "_com_speed_list").Text);
+                Assert.StartsWith("866 ", Ui.Get<ComboBox>(form, "_code_page_list").Text);
+                Assert.True(Ui.Get<RadioButton>(form, "_radio_2").Checked);
+
+                Ui.Get<CheckBox>(form, "_check_3").Checked = true;
+                Ui.Get<RadioButton>(form, "_radio_4").Checked = true;
+                Ui.Get<ComboBox>(form, "_com_speed_list").Text = "115200";
+                Ui.Click(form, "_btn_ok");
+                var saved = new ApplicationSettings();
+                saved.Load();
+                Assert.True(saved.ShowInformationBaloone);
+                Assert.Equal(HandlerTypesEnum.Emulator, saved.HandlerType);
+                Assert.Equal(115200, saved.PortSpeed);
+
+                form = Ui.Open();
+                Ui.Settings.PortSpeed = 300;
+                Ui.Click(form, "_btn_cancel");
+                Assert.Equal(115200, Ui.Settings.PortSpeed);
+                Assert.True(Ui.Settings.ShowInformationBaloone);
+            });
+        }
+
+        [Fact]
+        public void WithoutAPortStartAndStopAreDisabledAndAnUnknownPortIsMarked()
+        {
+            Ui.Run(() =>
+            {
+                SaveDefaults(s => { });
+                var form = Ui.Open();
+                Assert.False(Ui.Get<Button>(form, "_btn_start").Enabled);
+                Assert.False(Ui.Get<Button>(form, "_btn_stop").Enabled);
+
+                var ports = Ui.Get<ComboBox>(form, "_com_list");
+                ports.Text = "COM99";
+                Application.DoEvents();
+                Assert.Equal("Неверно задано имя порта", Ui.Get<ErrorProvider>(form, "_errorProvider").GetError(ports));
+                Ui.Click(form, "_btn_cancel");
+            });
+        }
+
+        [Fact]
+        public void DialogsCancelRestoresTheirListsAndOkKeepsThem()
+        {
+            Ui.Run(() =>
+            {
+                SaveDefaults(s =>
+                {
+                    s.Devices.Add(new ScannerDevice("<ScannerDevice Name=\"A\" />"));
+                    s.Certificates.Add(new BarcodeEDSCertificate("C", new byte[] { 1 }));
+                });
+                var form = Ui.Open();
+
+                Action<frmScannerSettings> edit = dialog =>
+                {
+                    Ui.Get<TextBox>(dialog, "_name").Text = "B";
+                    Ui.Click(dialog, "_btn_add");
+                    Ui.Get<ListBox>(dialog, "_list").SelectedIndex = 0;
+                    Ui.Click(dialog, "_btn_remove");
+                };
+                Ui.OnDialog(edit, "_btn_cancel");
+                Ui.Click(form, "_btn_search");
+                Assert.Equal(new[] { "A" }, Ui.Settings.Devices.Select(d => d.ToString()));
+
+                Ui.OnDialog(edit, "_btn_ok");
+                Ui.Click(form, "_btn_search");
+                Assert.Equal(new[] { "B" }, Ui.Settings.Devices.Select(d => d.ToString()));
+                Assert.Contains("Name=\"B\"", System.IO.File.ReadAllText(ApplicationSettings.FileName));
+                Assert.Equal(new object[] { "B" }, Ui.Get<ComboBox>(form, "_devices").Items.Cast<object>().Select(d => d.ToString()));
+
+                Ui.OnDialog<frmEDS>(dialog =>
+                {
+                    Ui.Get<ListBox>(dialog, "_list").SelectedIndex = 0;
+                    Ui.Click(dialog, "_btn_remove");
+                }, "_btn_cancel");
+                Ui.Click(form, "_btn_settings");
+                Assert.Equal(new byte[] { 1 }, Ui.Settings.Certificates.Single().Data);
+                Ui.Click(form, "_btn_cancel");
+            });
+        }
+
+        [Fact]
+        public void StartWithWindowsWritesAndRemovesTheRunValue()
+        {
+            Ui.Run(() =>
+            {
+                SaveDefaults(s => s.StartWithWindows = true);
+                using (var run = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run"))
+                    Assert.Contains(".exe", (string)run.GetValue("Ixrora.Ws.BrcSrv"));
+                SaveDefaults(s => s.StartWithWindows = false);
+                using (var run = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run"))
+                    Assert.Null(run.GetValue("Ixrora.Ws.BrcSrv"));
+            });
+        }
+
+        [Fact]
+        public void ErrorsShowAsATrayBalloon()
+        {
+            Ui.Run(() =>
+            {
+                SaveDefaults(s => { });
+                var form = Ui.Open();
+                form.OnButton_Start_Click(null, EventArgs.Empty);
+                Application.DoEvents();
+                Assert.Contains(Application.OpenForms.Cast<Form>(), f => f.Text == "Не задан COM-порт сканера");
+                Ui.Click(form, "_btn_cancel");
+            });
+        }
+
+        [Fact]
+        public void BinderCopiesBothWaysThroughConvertersAndSkipsRefusedValues()
+        {
+            Ui.Run(() =>
+            {
+                var settings = new ApplicationSettings { PortSpeed = 19200, CodePage = 1251, CurrentDeviceIndex = 5, EncodeAsHexString = true };
+                ComboBox speed = new ComboBox(), codePages = new ComboBox(), devices = new ComboBox();
+                var hex = new CheckBox();
+                devices.Items.Add("A");
+                devices.SelectedIndex = 0;
+                var binder = new ObjectBinder();
+                binder.AddItem<ApplicationSettings>("PortSpeed", "Text", speed, new IntToStringConverter());
+                binder.AddItem<ApplicationSettings>("CodePage", "Text", codePages, new EncodingToStringConverter());
+                binder.AddItem<ApplicationSettings>("CurrentDeviceIndex", "SelectedIndex", devices);
+                binder.AddItem<ApplicationSettings>("EncodeAsHexString", "Checked", hex);
+                binder.AddItem<CheckBox>("Checked", "Enabled", codePages, new InversBooleanConverter());
+
+                binder.UpdateTarget(settings);
+                binder.UpdateTarget(hex);
+                Assert.Equal("19200", speed.Text);
+                Assert.Equal(new EncodingWrapper(System.Text.Encoding.GetEncoding(1251)).ToString(), codePages.Text);
+                Assert.Equal(0, devices.SelectedIndex);
+                Assert.False(codePages.Enabled);
+
+                speed.Text = "300";
+                codePages.Text = "866 Cyrillic (DOS)";
+                hex.Checked = false;
+                binder.UpdateSource(settings);
+                Assert.Equal(300, settings.PortSpeed);
+                Assert.Equal(866, settings.CodePage);
+                Assert.Equal(0, settings.CurrentDeviceIndex);
+                Assert.False(settings.EncodeAsHexString);
+
+                var states = new UIStateController();
+                states.AddState("NOCOM", "Enabled", false, speed, hex);
+                states.GoToState("NOCOM");
+                Assert.False(speed.Enabled || hex.Enabled);
+            });
+        }
+    }
+}

@@ -1,14 +1,33 @@
 using System;
+using System.Collections.Generic;
 using System.IO.Ports;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+using Ixrora.Shared.Utils.Collections;
 
 namespace Ixrora.Ws.BrcSrv
 {
 	/// <summary>
-	/// Логика сервиса: настройки и порт сканера
+	/// Логика сервиса: настройки, чтение порта сканера и передача штрих-кодов
 	/// </summary>
 	public class ApplicationLogic
 	{
+		/// <summary>
+		/// Пауза в поступлении данных (мс), после которой штрих-код считается прочитанным
+		/// </summary>
+		const int BARCODE_PAUSE = 100;
+
 		SerialPort _port;
+		Thread _reader;
+		volatile bool _reading;
+
+		/// <summary>
+		/// Элемент потока интерфейса, через который штрих-коды передаются обработчику
+		/// </summary>
+		Control _invoker;
 
 		public ApplicationLogic()
 		{
@@ -26,21 +45,108 @@ namespace Ixrora.Ws.BrcSrv
 			get { return _port != null && _port.IsOpen; }
 		}
 
+		/// <summary>
+		/// Открыть порт сканера (вызывается из потока интерфейса)
+		/// </summary>
 		public void OpenPort()
 		{
 			if (String.IsNullOrEmpty(Settings.PortName))
 				throw new InvalidOperationException("Не задан COM-порт сканера");
 
 			ClosePort();
+			_invoker = new Control();
+			_invoker.CreateControl();
+
 			_port = new SerialPort(Settings.PortName, Settings.PortSpeed);
+			_port.ReadTimeout = BARCODE_PAUSE;
 			_port.Open();
+
+			//SerialPort под Mono не вызывает DataReceived - порт читается в отдельном потоке
+			_reading = true;
+			_reader = new Thread(ReadPort);
+			_reader.IsBackground = true;
+			_reader.Start();
 		}
 
 		public void ClosePort()
 		{
 			if (_port == null) return;
+			_reading = false;
+			_reader.Join();
 			_port.Close();
 			_port = null;
+		}
+
+		void ReadPort()
+		{
+			List<byte> barcode = new List<byte>();
+			byte[] buffer = new byte[1024];
+			while (_reading)
+			{
+				try
+				{
+					int count = _port.Read(buffer, 0, buffer.Length);
+					barcode.AddRange(buffer.Take(count));
+				}
+				catch (TimeoutException)
+				{
+					//Сканер замолчал - штрих-код прочитан целиком
+					if (barcode.Count == 0) continue;
+					byte[] data = barcode.ToArray();
+					barcode.Clear();
+					_invoker.BeginInvoke(new Action(() => OnBarcode(data)));
+				}
+				catch (Exception error)
+				{
+					_invoker.BeginInvoke(new Action(() => Program.ShowErrorBaloone(error, 5000)));
+					break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Передача прочитанного штрих-кода выбранным способом
+		/// </summary>
+		void OnBarcode(byte[] data)
+		{
+			try
+			{
+				string text = Settings.EncodeAsHexString ?
+					new CByte(data).ToString() :
+					Encoding.GetEncoding(Settings.CodePage).GetString(data);
+
+				switch (Settings.HandlerType)
+				{
+					case HandlerTypesEnum.Ws:
+						SendKeys.SendWait(EscapeKeys(text));
+						break;
+					case HandlerTypesEnum.Emulator:
+						//Посимвольно, как клавиатура
+						foreach (char key in text)
+							SendKeys.SendWait(EscapeKeys(key.ToString()));
+						break;
+					case HandlerTypesEnum.Clipboard:
+						Clipboard.SetText(text);
+						break;
+					case HandlerTypesEnum.OwnWindow:
+						MessageBox.Show(text, "Содержимое штрих-кода");
+						break;
+				}
+
+				Program.ShowBarcode(data, text);
+			}
+			catch (Exception error)
+			{
+				Program.ShowErrorBaloone(error, 5000);
+			}
+		}
+
+		/// <summary>
+		/// Экранирование специальных символов SendKeys
+		/// </summary>
+		static string EscapeKeys(string text)
+		{
+			return Regex.Replace(text, @"[+^%~(){}\[\]]", "{$0}");
 		}
 	}
 }

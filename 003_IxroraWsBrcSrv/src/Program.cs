@@ -72,6 +72,22 @@ namespace Ixrora.Ws.BrcSrv
 		}
 
 		/// <summary>
+		/// Прочитанный штрих-код в открытом окне настроек и во всплывающем сообщении
+		/// </summary>
+		public static void ShowBarcode(byte[] data, string text)
+		{
+			if (_settings != null)
+			{
+				if (Logic.Settings.EncodeAsHexString)
+					_settings.SetBarcodeData(text);
+				else
+					_settings.SetBarcodeData(data);
+			}
+			if (Logic.Settings.ShowInformationBaloone)
+				_icon.ShowBalloonTip(3000, "Штрих-код", text, ToolTipIcon.Info);
+		}
+
+		/// <summary>
 		/// Сообщение об ошибке во всплывающей подсказке значка
 		/// </summary>
 		public static void ShowErrorBaloone(Exception error, int timeout)

@@ -10,21 +10,12 @@ namespace Ixrora.Tests
 {
     public class SettingsWindowTests
     {
-        static void SaveDefaults(Action<ApplicationSettings> change)
-        {
-            var settings = Ui.Settings;
-            System.IO.File.Delete(ApplicationSettings.FileName);
-            settings.Load();
-            change(settings);
-            settings.Save();
-        }
-
         [Fact]
         public void SavedSettingsShowAndOkSavesAndCancelReloads()
         {
             Ui.Run(() =>
             {
-                SaveDefaults(s =>
+                Ui.SaveDefaults(s =>
                 {
                     s.AutoStartScanner = true;
                     s.PortSpeed = 19200;
@@ -61,7 +52,7 @@ namespace Ixrora.Tests
         {
             Ui.Run(() =>
             {
-                SaveDefaults(s => { });
+                Ui.SaveDefaults(s => { });
                 var form = Ui.Open();
                 Assert.False(Ui.Get<Button>(form, "_btn_start").Enabled);
                 Assert.False(Ui.Get<Button>(form, "_btn_stop").Enabled);
@@ -79,7 +70,7 @@ namespace Ixrora.Tests
         {
             Ui.Run(() =>
             {
-                SaveDefaults(s =>
+                Ui.SaveDefaults(s =>
                 {
                     s.Devices.Add(new ScannerDevice("<ScannerDevice Name=\"A\" />"));
                     s.Certificates.Add(new BarcodeEDSCertificate("C", new byte[] { 1 }));
@@ -119,10 +110,10 @@ namespace Ixrora.Tests
         {
             Ui.Run(() =>
             {
-                SaveDefaults(s => s.StartWithWindows = true);
+                Ui.SaveDefaults(s => s.StartWithWindows = true);
                 using (var run = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run"))
                     Assert.Contains(".exe", (string)run.GetValue("Ixrora.Ws.BrcSrv"));
-                SaveDefaults(s => s.StartWithWindows = false);
+                Ui.SaveDefaults(s => s.StartWithWindows = false);
                 using (var run = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run"))
                     Assert.Null(run.GetValue("Ixrora.Ws.BrcSrv"));
             });
@@ -133,7 +124,7 @@ namespace Ixrora.Tests
         {
             Ui.Run(() =>
             {
-                SaveDefaults(s => { });
+                Ui.SaveDefaults(s => { });
                 var form = Ui.Open();
                 form.OnButton_Start_Click(null, EventArgs.Empty);
                 Application.DoEvents();

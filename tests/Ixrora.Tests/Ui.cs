@@ -28,6 +28,30 @@ namespace Ixrora.Tests
             get { return Program.Logic.Settings; }
         }
 
+        /// <summary>
+        /// Saves the default settings with a change.
+        /// </summary>
+        public static void SaveDefaults(Action<ApplicationSettings> change)
+        {
+            File.Delete(ApplicationSettings.FileName);
+            Settings.Load();
+            change(Settings);
+            Settings.Save();
+        }
+
+        /// <summary>
+        /// Pumps the UI thread's messages until done is true or the time is up.
+        /// </summary>
+        public static bool Until(Func<bool> done, int milliseconds = 5000)
+        {
+            for (var watch = System.Diagnostics.Stopwatch.StartNew(); watch.ElapsedMilliseconds < milliseconds; Thread.Sleep(20))
+            {
+                Application.DoEvents();
+                if (done()) return true;
+            }
+            return false;
+        }
+
         public static void Run(Action action)
         {
             Exception error = null;
@@ -55,6 +79,14 @@ namespace Ixrora.Tests
             return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
+        /// <summary>
+        /// The program's tray icon.
+        /// </summary>
+        public static NotifyIcon TrayIcon
+        {
+            get { return (NotifyIcon)typeof(Program).GetField("_icon", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null); }
+        }
+
         public static void Click(object owner, string button)
         {
             Get<Button>(owner, button).PerformClick();
@@ -69,7 +101,7 @@ namespace Ixrora.Tests
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += delegate
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal);
                 if (dialog == null) return;
                 timer.Stop();
                 action(dialog);

@@ -6,7 +6,9 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
+using Ixrora.Shared.Security.Services;
 using Ixrora.Shared.Utils.Collections;
+using Ixrora.Shared.Utils.Extensions;
 
 namespace Ixrora.Ws.BrcSrv
 {
@@ -19,6 +21,11 @@ namespace Ixrora.Ws.BrcSrv
 		/// Пауза в поступлении данных (мс), после которой штрих-код считается прочитанным
 		/// </summary>
 		const int BARCODE_PAUSE = 100;
+
+		/// <summary>
+		/// Длина ЭЦП ГОСТ Р 34.10-2001 в конце штрих-кода полиса ОМС
+		/// </summary>
+		const int SIGNATURE_LENGTH = 64;
 
 		SerialPort _port;
 		Thread _reader;
@@ -111,6 +118,10 @@ namespace Ixrora.Ws.BrcSrv
 		{
 			try
 			{
+				//В режиме HEX-STRING проверка ЭЦП недоступна (группа "Полис ОМС" отключена)
+				if (Settings.VerifyEDS && !Settings.EncodeAsHexString)
+					VerifyEDS(data);
+
 				string text = Settings.EncodeAsHexString ?
 					new CByte(data).ToString() :
 					Encoding.GetEncoding(Settings.CodePage).GetString(data);
@@ -139,6 +150,32 @@ namespace Ixrora.Ws.BrcSrv
 			{
 				Program.ShowErrorBaloone(error, 5000);
 			}
+		}
+
+		/// <summary>
+		/// Проверка ЭЦП полиса ОМС: последние 64 байта - подпись предшествующих данных,
+		/// её должен подтвердить один из сохранённых сертификатов
+		/// </summary>
+		void VerifyEDS(byte[] data)
+		{
+			if (data.Length > SIGNATURE_LENGTH)
+			{
+				byte[] signed = data.GetRange(0, data.Length - SIGNATURE_LENGTH);
+				byte[] signature = data.GetRange(data.Length - SIGNATURE_LENGTH, SIGNATURE_LENGTH);
+				foreach (BarcodeEDSCertificate certificate in Settings.Certificates)
+				{
+					try
+					{
+						GOST3410SignatureVerifier.Verify(certificate.Data, signed, signature);
+						return;
+					}
+					catch (GOST3410SignatureException)
+					{
+						//Проверить следующим сертификатом
+					}
+				}
+			}
+			throw new GOST3410SignatureException("ЭЦП штрих-кода не подтверждена ни одним сертификатом");
 		}
 
 		/// <summary>

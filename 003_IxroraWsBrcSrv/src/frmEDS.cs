@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 
 namespace Ixrora.Ws.BrcSrv
@@ -22,9 +23,8 @@ namespace Ixrora.Ws.BrcSrv
 				dialog.Filter = "Сертификаты (*.cer;*.crt;*.der)|*.cer;*.crt;*.der|Все файлы (*.*)|*.*";
 				if (dialog.ShowDialog(this) != DialogResult.OK) return;
 
-				BarcodeEDSCertificate certificate = new BarcodeEDSCertificate(
-					Path.GetFileNameWithoutExtension(dialog.FileName),
-					File.ReadAllBytes(dialog.FileName));
+				byte[] data = File.ReadAllBytes(dialog.FileName);
+				BarcodeEDSCertificate certificate = new BarcodeEDSCertificate(new X509Certificate(data).Subject, data);
 				Program.Logic.Settings.Certificates.Add(certificate);
 				_list.Items.Add(certificate);
 			}

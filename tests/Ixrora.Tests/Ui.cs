@@ -20,7 +20,6 @@ namespace Ixrora.Tests
         {
             // The user's own settings file stays untouched.
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
-            Environment.SetEnvironmentVariable("APPDATA", Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"));
         }
 
         public static ApplicationSettings Settings

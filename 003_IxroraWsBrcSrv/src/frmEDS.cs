@@ -18,15 +18,22 @@ namespace Ixrora.Ws.BrcSrv
 
 		private void OnButton_Add_Click(object sender, EventArgs e)
 		{
-			using (OpenFileDialog dialog = new OpenFileDialog())
+			try
 			{
-				dialog.Filter = "Сертификаты (*.cer;*.crt;*.der)|*.cer;*.crt;*.der|Все файлы (*.*)|*.*";
-				if (dialog.ShowDialog(this) != DialogResult.OK) return;
+				using (OpenFileDialog dialog = new OpenFileDialog())
+				{
+					dialog.Filter = "Сертификаты (*.cer;*.crt;*.der)|*.cer;*.crt;*.der|Все файлы (*.*)|*.*";
+					if (dialog.ShowDialog(this) != DialogResult.OK) return;
 
-				byte[] data = File.ReadAllBytes(dialog.FileName);
-				BarcodeEDSCertificate certificate = new BarcodeEDSCertificate(new X509Certificate(data).Subject, data);
-				Program.Logic.Settings.Certificates.Add(certificate);
-				_list.Items.Add(certificate);
+					byte[] data = File.ReadAllBytes(dialog.FileName);
+					BarcodeEDSCertificate certificate = new BarcodeEDSCertificate(new X509Certificate(data).Subject, data);
+					Program.Logic.Settings.Certificates.Add(certificate);
+					_list.Items.Add(certificate);
+				}
+			}
+			catch (Exception error)
+			{
+				Program.ShowErrorBaloone(error, 5000);
 			}
 		}
 

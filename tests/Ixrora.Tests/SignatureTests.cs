@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -58,6 +59,52 @@ namespace Ixrora.Tests
             Assert.Throws<GOST3410SignatureException>(() => GOST3410SignatureVerifier.Verify(Certificate, data, signature));
             var error = Assert.Throws<GOST3410SignatureException>(() => GOST3410SignatureVerifier.Verify(new byte[] { 0x30, 0x03, 1, 2, 3 }, data, signature));
             Assert.NotNull(error.InnerException);
+        }
+
+        /// <summary>
+        /// Picks the file in the file dialog as soon as it is open.
+        /// </summary>
+        static void PickFile(string path)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.AcceptButton != null && !(f is frmEDS));
+                if (dialog == null) return;
+                timer.Stop();
+                dialog.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                ((Button)dialog.AcceptButton).PerformClick();
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void CertificatesDialogAddsACertificateBySubjectAndShowsAFileThatIsNotOneAsAnError()
+        {
+            string junk = Path.GetTempFileName(), certificate = Path.GetTempFileName();
+            File.WriteAllText(junk, "не сертификат");
+            File.WriteAllBytes(certificate, Certificate);
+            string message = Record.Exception(() => new System.Security.Cryptography.X509Certificates.X509Certificate(File.ReadAllBytes(junk))).Message;
+            Ui.Run(() =>
+            {
+                Ui.SaveDefaults(s => { });
+                var form = Ui.Open();
+                Ui.OnDialog<frmEDS>(dialog =>
+                {
+                    PickFile(junk);
+                    Ui.Click(dialog, "_btn_add");
+                    Assert.True(Ui.Until(() => Application.OpenForms.Cast<Form>().Any(f => f.Text == message)));
+                    Assert.True(dialog.Visible);
+                    Assert.Empty(Ui.Get<ListBox>(dialog, "_list").Items);
+
+                    PickFile(certificate);
+                    Ui.Click(dialog, "_btn_add");
+                    Assert.Equal(new object[] { "CN=TFOMS" }, Ui.Get<ListBox>(dialog, "_list").Items.Cast<object>().Select(c => c.ToString()));
+                }, "_btn_ok");
+                Ui.Click(form, "_btn_settings");
+                Assert.Contains("Name=\"CN=TFOMS\"", File.ReadAllText(ApplicationSettings.FileName));
+                Ui.Click(form, "_btn_cancel");
+            });
         }
 
         [Fact]

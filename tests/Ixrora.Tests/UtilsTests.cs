@@ -50,6 +50,8 @@ namespace Ixrora.Tests
             Assert.Equal(new byte[] { 0x00, 0x01, 0x00, 0x00 }, 65536.ToArray());
             Assert.Equal(new byte[] { 0x0A, 0xBC }, 0xABC.ToArray());
             Assert.Equal(new byte[] { 0xFF }, ((byte)0xFF).ToArray());
+            Assert.Equal(new byte[] { 0x7F }, 0x7F.ToArray());
+            Assert.Equal(new byte[] { 0x00 }, 0.ToArray());
             Assert.Equal(new byte[] { 0, 0, 1, 2 }, new byte[] { 1, 2 }.PadLeft(4));
             Assert.Equal(new byte[] { 1, 2, 0 }, new byte[] { 1, 2 }.PadRight(3).AddRange(new byte[0]));
             var buf = new byte[4].SetRange(1, new byte[] { 7, 8, 9, 10 });
@@ -90,8 +92,9 @@ namespace Ixrora.Tests
         public class Probe
         {
             public int Value;
+            private int _calls;
             public Probe(int value) { Value = value; }
-            public int Twice() { return Value * 2; }
+            public int Twice() { _calls++; return Value * 2; }
         }
 
         [Fact]
@@ -105,6 +108,10 @@ namespace Ixrora.Tests
             var probe = (Probe)reflection.CreateInstance(typeRid, new[] { typeof(int) }, new object[] { 21 });
             Assert.Equal(42, reflection.FindMethod(typeRid, methodRid).Invoke(probe, null));
             Assert.Null(reflection.CreateInstance(typeRid, new[] { typeof(string) }, new object[] { "x" }));
+            foreach (var field in new[] { typeof(Probe).GetField("Value"), typeof(Probe).GetField("_calls", BindingFlags.Instance | BindingFlags.NonPublic) })
+            {
+                Assert.Equal(field, reflection.FindField(typeRid, field.MetadataToken & 0xFFFFFF));
+            }
         }
 
         [Fact]

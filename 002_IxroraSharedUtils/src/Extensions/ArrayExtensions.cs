@@ -84,7 +84,7 @@ namespace Ixrora.Shared.Utils.Extensions
             int bitlen = BinaryOperations.GetBitLength(Convert.ToUInt64(instance));
             // Values of up to 8 bits give one byte; wider values are grown to the next multiple of
             // 16 bits, e.g. 12 bits become 16 and two bytes, 17 bits become 32 and four bytes.
-            bitlen = bitlen + ((bitlen > 8) ? (((bitlen % 16) > 0) ? (16 - (bitlen % 16)) : 0) : 0);
+            bitlen = bitlen + ((bitlen > 8) ? (((bitlen % 16) > 0) ? (16 - (bitlen % 16)) : 0) : (8 - bitlen));
 
             byte[] buf = new byte[bitlen / 8];
             int rngfrom = 0;

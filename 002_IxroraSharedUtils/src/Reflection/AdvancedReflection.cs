@@ -86,7 +86,7 @@ namespace Ixrora.Shared.Utils.Reflection
         {
             if (type == null) return null;
 
-            IEnumerable<FieldInfo> fields = type.GetFields(BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.GetField)
+            IEnumerable<FieldInfo> fields = type.GetFields(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.GetField)
                 .Where(delegate(FieldInfo f) { return (f.MetadataToken & 0x00FFFFFF) == field_rid; });
 
             if (fields != null && fields.Count() > 0)

@@ -186,6 +186,9 @@ namespace Ixrora.Ws.BrcSrv
 		private void UpdateConfig()
 		{
 			//Обновление конфигурации
+			// Validating срабатывает и при закрытии окна: после отмены форма не переносится в
+			// перечитанные настройки
+			if (DialogResult == System.Windows.Forms.DialogResult.Cancel) return;
 			try
 			{
 				// Copies control values into the settings before the radio buttons are read; the
@@ -198,7 +201,9 @@ namespace Ixrora.Ws.BrcSrv
 				if (_radio_3.Checked) Program.Logic.Settings.HandlerType = HandlerTypesEnum.OwnWindow;
 				if (_radio_4.Checked) Program.Logic.Settings.HandlerType = HandlerTypesEnum.Emulator;
 
-				Program.Logic.Settings.Save();
+				// Сохраняется только по OK; правки из Validating остаются в памяти до OK или отмены
+				if (DialogResult == System.Windows.Forms.DialogResult.OK)
+					Program.Logic.Settings.Save();
 			}
 			catch (Exception error)
 			{
@@ -324,6 +329,7 @@ namespace Ixrora.Ws.BrcSrv
 					Program.Logic.Settings.CurrentDeviceIndex = 0;
 				}
 			}
+			diag.Dispose();
 		}
 
 		private void OnComPort_TextChanged(object sender, EventArgs e)
@@ -364,8 +370,8 @@ namespace Ixrora.Ws.BrcSrv
 			}
 			else
 			{
-				// A valid port saves the whole form at once, then refreshes the controls from the
-				// saved settings.
+				// A valid port writes the whole form into the settings at once, then refreshes the
+				// controls from them.
 				UpdateConfig();
 				_errorProvider.SetError(sender as Control, null);
 				UpdateUIConfig();
@@ -459,6 +465,7 @@ namespace Ixrora.Ws.BrcSrv
 			{
 				Program.Logic.Settings.Save();
 			}
+			diag.Dispose();
 
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Ixrora.Ws.BrcSrv;
@@ -39,9 +40,12 @@ namespace Ixrora.Tests
                 Assert.Equal(HandlerTypesEnum.Emulator, saved.HandlerType);
                 Assert.Equal(115200, saved.PortSpeed);
 
-                form = Ui.Open();
-                Ui.Settings.PortSpeed = 300;
-                Ui.Click(form, "_btn_cancel");
+                Ui.OnDialog<frmMain>(dialog =>
+                {
+                    Ui.Settings.PortSpeed = 300;
+                    Ui.Get<CheckBox>(dialog, "_check_3").Checked = false;
+                }, "_btn_cancel");
+                typeof(Program).GetMethod("OnSettings", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { null, EventArgs.Empty });
                 Assert.Equal(115200, Ui.Settings.PortSpeed);
                 Assert.True(Ui.Settings.ShowInformationBaloone);
             });

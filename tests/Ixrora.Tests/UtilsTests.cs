@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -7,6 +9,7 @@ using System.Threading;
 using Ixrora.Shared.Utils.Collections;
 using Ixrora.Shared.Utils.Extensions;
 using Ixrora.Shared.Utils.IO;
+using Ixrora.Shared.Utils.IO.Reflection;
 using Ixrora.Shared.Utils.Reflection;
 using Xunit;
 
@@ -17,7 +20,7 @@ namespace Ixrora.Tests
         [Fact]
         public void ArgumentsAreParsedChangedAndWrittenBack()
         {
-            var args = ArgumentCollection.GetArgumets(new[] { "-port=COM3", "/speed=9600", "verbose" });
+            var args = ArgumentCollection.GetArgumets(new[] { "-port=COM3", "/speed=9600", "verbose", "-filter=name=a" });
             args.Add("big", "18446744073709551615");
             args.SetValue("port", "COM4");
             args.SetValue("absent", "x");
@@ -27,7 +30,8 @@ namespace Ixrora.Tests
             Assert.Equal(9600u, (uint)args["speed"]);
             Assert.Equal(ulong.MaxValue, (ulong)args["big"]);
             Assert.Null(args["verbose"]);
-            Assert.Equal(new[] { "-port=COM4", "-speed=9600", "-verbose", "-big=18446744073709551615" }, args.CreateStartupArgument());
+            Assert.Equal("name=a", (string)args["filter"]);
+            Assert.Equal(new[] { "-port=COM4", "-speed=9600", "-verbose", "-filter=name=a", "-big=18446744073709551615" }, args.CreateStartupArgument());
         }
 
         [Fact]
@@ -93,6 +97,8 @@ namespace Ixrora.Tests
         {
             public int Value;
             private int _calls;
+            static Probe() { }
+            public Probe() { }
             public Probe(int value) { Value = value; }
             public int Twice() { _calls++; return Value * 2; }
         }
@@ -108,6 +114,7 @@ namespace Ixrora.Tests
             var probe = (Probe)reflection.CreateInstance(typeRid, new[] { typeof(int) }, new object[] { 21 });
             Assert.Equal(42, reflection.FindMethod(typeRid, methodRid).Invoke(probe, null));
             Assert.Null(reflection.CreateInstance(typeRid, new[] { typeof(string) }, new object[] { "x" }));
+            Assert.IsType<Probe>(reflection.CreateInstance(typeRid, Type.EmptyTypes, null));
             foreach (var field in new[] { typeof(Probe).GetField("Value"), typeof(Probe).GetField("_calls", BindingFlags.Instance | BindingFlags.NonPublic) })
             {
                 Assert.Equal(field, reflection.FindField(typeRid, field.MetadataToken & 0xFFFFFF));
@@ -125,8 +132,17 @@ namespace Ixrora.Tests
                 OutputErrorLocation = Path.Combine(root, "err"),
             };
             var moved = new ManualResetEvent(false);
+            var failed = new ManualResetEvent(false);
+            FileActionContainer failedFile = null;
             agent.FileAction = (file, output, errors) =>
             {
+                if (file.FileName.EndsWith("bad.xml"))
+                {
+                    // Kept, so that its stream is not closed by the garbage collector.
+                    failedFile = file;
+                    failed.Set();
+                    throw new InvalidDataException("bad request");
+                }
                 file.MoveFileTo(output);
                 moved.Set();
             };
@@ -138,11 +154,55 @@ namespace Ixrora.Tests
                 Assert.Empty(Directory.GetFiles(Path.Combine(root, "in")));
                 Assert.EndsWith("-req.xml", Directory.GetFiles(Path.Combine(root, "out")).Single());
                 agent.CheckIOAccessWrite(root);
+
+                // A FileAction that throws does not leave the file open.
+                string bad = Path.Combine(root, "in", "bad.xml");
+                File.WriteAllText(bad, "<bad/>");
+                Assert.True(failed.WaitOne(20000));
+                Assert.True(SpinWait.SpinUntil(() =>
+                {
+                    try { File.Open(bad, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose(); return true; }
+                    catch (IOException) { return false; }
+                }, 5000));
+
+                // A stopped agent is not restarted by its self-check.
+                agent.Stop();
+                agent.SelfCheckEnabled = true;
+                agent.SelfCheckInterval = 50;
+                agent.SelfCheckTimeout = 100;
+                agent.Start();
+                agent.Stop();
+                moved.Reset();
+                File.WriteAllText(Path.Combine(root, "in", "late.xml"), "<late/>");
+                Assert.False(moved.WaitOne(2500));
             }
             finally
             {
                 agent.Stop();
             }
+        }
+
+        [Fact]
+        public void AnItemQueuedWhileTheQueueIsDrainedRunsInTheNextRound()
+        {
+            var invoker = new QueuedInvoker();
+            var clock = Stopwatch.StartNew();
+            var times = new List<long>();
+            var done = new ManualResetEvent(false);
+            QueuedInvokerHandler handler = null;
+            handler = (target, parameters) =>
+            {
+                times.Add(clock.ElapsedMilliseconds);
+                if (times.Count < 3) invoker.QueueItem(null, handler, null);
+                else done.Set();
+                return null;
+            };
+            invoker.Start();
+            invoker.QueueItem(null, handler, null);
+            Assert.True(done.WaitOne(5000));
+            invoker.Stop();
+            // The worker sleeps 50 ms between rounds.
+            Assert.InRange(times[2] - times[0], 90, 5000);
         }
 
         [Fact]

@@ -25,9 +25,8 @@ namespace Ixrora.Shared.Utils.Collections
                 arguments.ToList().ForEach(argument =>
                 {
                     // Only the first character of extractor is used; with a null extractor the
-                    // separator is '='. A value that itself contains the separator is cut at its
-                    // second occurrence.
-                    var arg = argument.Split((extractor != null) ? extractor[0] : '=');
+                    // separator is '='. Only the first separator splits, so a value may contain it.
+                    var arg = argument.Split(new char[] { (extractor != null) ? extractor[0] : '=' }, 2);
                     // One leading '-' or '/' is stripped from the name; an argument without a
                     // value is stored with a null entry, which CreateStartupArgument writes back
                     // without "=".

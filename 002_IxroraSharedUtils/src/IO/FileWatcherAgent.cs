@@ -163,6 +163,7 @@ namespace Ixrora.Shared.Utils.IO
                 // becomes at least twice the interval.
                 if (SelfCheckInterval <= 0) SelfCheckInterval = 10000;
                 if (SelfCheckTimeout < SelfCheckInterval) SelfCheckTimeout = SelfCheckInterval * 2;
+                var watcher = this._watcher;
                 var chkThread = new Thread(new ThreadStart(() =>
                 {
                     bool restart = false;
@@ -180,7 +181,9 @@ namespace Ixrora.Shared.Utils.IO
                         check_for_name = false;
                     }
                     while (!File.Exists(check_file_name));
-                    restart = true;
+                    // Перезапуск только если агент не был остановлен или перезапущен после
+                    // старта проверки
+                    restart = (watcher == this._watcher);
                     if(restart)
                     {
                         Stop();
@@ -220,13 +223,13 @@ namespace Ixrora.Shared.Utils.IO
             }
         }
 
-        public void GrantIOAccessForCurrentUser(string path, bool RootOnly = true)
+        public void GrantIOAccessForCurrentUser(string path, bool RootOnly = false)
         {
             System.Security.Principal.NTAccount account = new System.Security.Principal.NTAccount(System.Environment.UserName);
             DirectoryInfo dirInfo = new DirectoryInfo(RootOnly ? Path.GetPathRoot(path) : path);
             System.Security.AccessControl.DirectorySecurity sec = dirInfo.GetAccessControl();
-            // Grants the current user full control on the drive root by default, not on the given
-            // folder.
+            // Grants the current user full control on the given folder by default, on the drive
+            // root only with RootOnly.
             sec.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(account.Value, System.Security.AccessControl.FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow));
             dirInfo.SetAccessControl(sec);
         }
@@ -284,8 +287,16 @@ namespace Ixrora.Shared.Utils.IO
                     if (this.FileAction != null)
                     {
                         // FileAction takes ownership of the open stream and must close it, usually
-                        // through MoveFileTo or DeleteFile.
-                        this.FileAction.Invoke(fContainer, this._output, this._outputErrors);
+                        // through MoveFileTo or DeleteFile; if it throws, the stream is closed here
+                        // and the file is left where it is.
+                        try
+                        {
+                            this.FileAction.Invoke(fContainer, this._output, this._outputErrors);
+                        }
+                        catch
+                        {
+                            fStream.Close();
+                        }
                     }
                     else
                         if (fStream != null) { fStream.Close(); fStream.Dispose(); }

@@ -19,13 +19,13 @@ namespace Ixrora.Shared.Utils.Reflection
             Int32 tp_rid,
             Type[] tps_ctor,
             Object[] args,
-            BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.CreateInstance)
+            BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.CreateInstance)
         { return CreateInstance(FindType(tp_rid), tps_ctor, args, flags); }
         public Object CreateInstance(
             Type tp,
             Type[] tps_ctor,
             Object[] args,
-            BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.CreateInstance)
+            BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.CreateInstance)
         {
             // Returns null when the type or a matching constructor is missing, rather than
             // throwing.
@@ -113,7 +113,7 @@ namespace Ixrora.Shared.Utils.Reflection
         public EventInfo[] GetEvents(Int32 type_rid)
         {
             Type tp = FindType(type_rid);
-            return tp.GetEvents();
+            return (tp != null) ? tp.GetEvents() : null;
         }
         public Type[] Types
         {
@@ -122,11 +122,10 @@ namespace Ixrora.Shared.Utils.Reflection
                 try
                 {
                     // GetTypes runs once and its result is cached. If it throws, the error is
-                    // printed and the cached value is returned, which is null if no load has
-                    // succeeded yet.
+                    // printed and thrown on to the caller.
                     if (_types == null) _types = _assembly.GetTypes();
                 }
-                catch (Exception e) { Console.WriteLine(e.ToString()); }
+                catch (Exception e) { Console.WriteLine(e.ToString()); throw; }
                 return _types;
             }
         }

@@ -143,12 +143,14 @@ namespace Ixrora.Shared.Utils.IO.Reflection
                     if (!qRunning) break;
                     QueueHolder qOld;
                     QueueHolder qNew = null;
+                    // The current holder is marked busy first, so that it is not handed out again
+                    // as the new one.
+                    qOld = this._current;
+                    qOld.IsBusy = true;
                     lock (_lock)
                     {
                         qNew = this._queues.GetFreeQueueSafe();
                     }
-                    qOld = this._current;
-                    qOld.IsBusy = true;
                     // If no free holder was found, _current becomes null and later QueueItem calls
                     // throw.
                     this._current = qNew;

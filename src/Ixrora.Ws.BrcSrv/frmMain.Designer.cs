@@ -30,23 +30,23 @@ namespace Ixrora.Ws.BrcSrv
 			this._btn_cancel = new System.Windows.Forms.Button();
 			this._btn_ok = new System.Windows.Forms.Button();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this._check_3 = new System.Windows.Forms.CheckBox();
-			this._check_2 = new System.Windows.Forms.CheckBox();
-			this._check_1 = new System.Windows.Forms.CheckBox();
+			this._check_show_information_baloone = new System.Windows.Forms.CheckBox();
+			this._check_auto_start_scanner = new System.Windows.Forms.CheckBox();
+			this._check_start_with_windows = new System.Windows.Forms.CheckBox();
 			this.groupBox4 = new System.Windows.Forms.GroupBox();
-			this._radio_4 = new System.Windows.Forms.RadioButton();
-			this._radio_3 = new System.Windows.Forms.RadioButton();
-			this._radio_2 = new System.Windows.Forms.RadioButton();
-			this._radio_1 = new System.Windows.Forms.RadioButton();
+			this._radio_keyboard_buffer = new System.Windows.Forms.RadioButton();
+			this._radio_own_window = new System.Windows.Forms.RadioButton();
+			this._radio_clipboard = new System.Windows.Forms.RadioButton();
+			this._radio_active_window = new System.Windows.Forms.RadioButton();
 			this.groupBox5 = new System.Windows.Forms.GroupBox();
 			this._btn_settings = new System.Windows.Forms.Button();
-			this._check_4 = new System.Windows.Forms.CheckBox();
+			this._check_verify_eds = new System.Windows.Forms.CheckBox();
 			this._code_page_list = new System.Windows.Forms.ComboBox();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
 			this._test_box = new System.Windows.Forms.RichTextBox();
 			this._errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
 			this.groupBox6 = new System.Windows.Forms.GroupBox();
-			this._check_5 = new System.Windows.Forms.CheckBox();
+			this._check_hex_string = new System.Windows.Forms.CheckBox();
 			this.groupBox1.SuspendLayout();
 			this.groupBox2.SuspendLayout();
 			this.groupBox4.SuspendLayout();
@@ -201,9 +201,9 @@ namespace Ixrora.Ws.BrcSrv
 			// 
 			// groupBox2
 			// 
-			this.groupBox2.Controls.Add(this._check_3);
-			this.groupBox2.Controls.Add(this._check_2);
-			this.groupBox2.Controls.Add(this._check_1);
+			this.groupBox2.Controls.Add(this._check_show_information_baloone);
+			this.groupBox2.Controls.Add(this._check_auto_start_scanner);
+			this.groupBox2.Controls.Add(this._check_start_with_windows);
 			this.groupBox2.Location = new System.Drawing.Point(13, 139);
 			this.groupBox2.Name = "groupBox2";
 			this.groupBox2.Size = new System.Drawing.Size(195, 118);
@@ -211,44 +211,44 @@ namespace Ixrora.Ws.BrcSrv
 			this.groupBox2.TabStop = false;
 			this.groupBox2.Text = "Параметры сервиса";
 			// 
-			// _check_3
+			// _check_show_information_baloone
 			// 
-			this._check_3.Location = new System.Drawing.Point(5, 56);
-			this._check_3.Name = "_check_3";
-			this._check_3.Size = new System.Drawing.Size(175, 45);
-			this._check_3.TabIndex = 8;
-			this._check_3.Text = "Отображать всплывающие информационные сообщения";
-			this._check_3.UseVisualStyleBackColor = true;
-			this._check_3.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
+			this._check_show_information_baloone.Location = new System.Drawing.Point(5, 56);
+			this._check_show_information_baloone.Name = "_check_show_information_baloone";
+			this._check_show_information_baloone.Size = new System.Drawing.Size(175, 45);
+			this._check_show_information_baloone.TabIndex = 8;
+			this._check_show_information_baloone.Text = "Отображать всплывающие информационные сообщения";
+			this._check_show_information_baloone.UseVisualStyleBackColor = true;
+			this._check_show_information_baloone.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
 			// 
-			// _check_2
+			// _check_auto_start_scanner
 			// 
-			this._check_2.AutoSize = true;
-			this._check_2.Location = new System.Drawing.Point(5, 40);
-			this._check_2.Name = "_check_2";
-			this._check_2.Size = new System.Drawing.Size(185, 17);
-			this._check_2.TabIndex = 6;
-			this._check_2.Text = "Авто запуск чтение со сканера";
-			this._check_2.UseVisualStyleBackColor = true;
-			this._check_2.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
+			this._check_auto_start_scanner.AutoSize = true;
+			this._check_auto_start_scanner.Location = new System.Drawing.Point(5, 40);
+			this._check_auto_start_scanner.Name = "_check_auto_start_scanner";
+			this._check_auto_start_scanner.Size = new System.Drawing.Size(185, 17);
+			this._check_auto_start_scanner.TabIndex = 6;
+			this._check_auto_start_scanner.Text = "Авто запуск чтение со сканера";
+			this._check_auto_start_scanner.UseVisualStyleBackColor = true;
+			this._check_auto_start_scanner.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
 			// 
-			// _check_1
+			// _check_start_with_windows
 			// 
-			this._check_1.AutoSize = true;
-			this._check_1.Location = new System.Drawing.Point(5, 17);
-			this._check_1.Name = "_check_1";
-			this._check_1.Size = new System.Drawing.Size(175, 17);
-			this._check_1.TabIndex = 5;
-			this._check_1.Text = "Запускать вместе с Windows";
-			this._check_1.UseVisualStyleBackColor = true;
-			this._check_1.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
+			this._check_start_with_windows.AutoSize = true;
+			this._check_start_with_windows.Location = new System.Drawing.Point(5, 17);
+			this._check_start_with_windows.Name = "_check_start_with_windows";
+			this._check_start_with_windows.Size = new System.Drawing.Size(175, 17);
+			this._check_start_with_windows.TabIndex = 5;
+			this._check_start_with_windows.Text = "Запускать вместе с Windows";
+			this._check_start_with_windows.UseVisualStyleBackColor = true;
+			this._check_start_with_windows.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
 			// 
 			// groupBox4
 			// 
-			this.groupBox4.Controls.Add(this._radio_4);
-			this.groupBox4.Controls.Add(this._radio_3);
-			this.groupBox4.Controls.Add(this._radio_2);
-			this.groupBox4.Controls.Add(this._radio_1);
+			this.groupBox4.Controls.Add(this._radio_keyboard_buffer);
+			this.groupBox4.Controls.Add(this._radio_own_window);
+			this.groupBox4.Controls.Add(this._radio_clipboard);
+			this.groupBox4.Controls.Add(this._radio_active_window);
 			this.groupBox4.Location = new System.Drawing.Point(214, 139);
 			this.groupBox4.Name = "groupBox4";
 			this.groupBox4.Size = new System.Drawing.Size(166, 118);
@@ -256,59 +256,59 @@ namespace Ixrora.Ws.BrcSrv
 			this.groupBox4.TabStop = false;
 			this.groupBox4.Text = "Отображение результата";
 			// 
-			// _radio_4
+			// _radio_keyboard_buffer
 			// 
-			this._radio_4.AutoSize = true;
-			this._radio_4.Location = new System.Drawing.Point(23, 85);
-			this._radio_4.Name = "_radio_4";
-			this._radio_4.Size = new System.Drawing.Size(120, 17);
-			this._radio_4.TabIndex = 0;
-			this._radio_4.TabStop = true;
-			this._radio_4.Text = "Буфер клавиатуры";
-			this._radio_4.UseVisualStyleBackColor = true;
-			this._radio_4.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
+			this._radio_keyboard_buffer.AutoSize = true;
+			this._radio_keyboard_buffer.Location = new System.Drawing.Point(23, 85);
+			this._radio_keyboard_buffer.Name = "_radio_keyboard_buffer";
+			this._radio_keyboard_buffer.Size = new System.Drawing.Size(120, 17);
+			this._radio_keyboard_buffer.TabIndex = 0;
+			this._radio_keyboard_buffer.TabStop = true;
+			this._radio_keyboard_buffer.Text = "Буфер клавиатуры";
+			this._radio_keyboard_buffer.UseVisualStyleBackColor = true;
+			this._radio_keyboard_buffer.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
 			// 
-			// _radio_3
+			// _radio_own_window
 			// 
-			this._radio_3.AutoSize = true;
-			this._radio_3.Location = new System.Drawing.Point(23, 62);
-			this._radio_3.Name = "_radio_3";
-			this._radio_3.Size = new System.Drawing.Size(118, 17);
-			this._radio_3.TabIndex = 0;
-			this._radio_3.TabStop = true;
-			this._radio_3.Text = "Собственное окно";
-			this._radio_3.UseVisualStyleBackColor = true;
-			this._radio_3.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
+			this._radio_own_window.AutoSize = true;
+			this._radio_own_window.Location = new System.Drawing.Point(23, 62);
+			this._radio_own_window.Name = "_radio_own_window";
+			this._radio_own_window.Size = new System.Drawing.Size(118, 17);
+			this._radio_own_window.TabIndex = 0;
+			this._radio_own_window.TabStop = true;
+			this._radio_own_window.Text = "Собственное окно";
+			this._radio_own_window.UseVisualStyleBackColor = true;
+			this._radio_own_window.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
 			// 
-			// _radio_2
+			// _radio_clipboard
 			// 
-			this._radio_2.AutoSize = true;
-			this._radio_2.Location = new System.Drawing.Point(23, 39);
-			this._radio_2.Name = "_radio_2";
-			this._radio_2.Size = new System.Drawing.Size(98, 17);
-			this._radio_2.TabIndex = 0;
-			this._radio_2.TabStop = true;
-			this._radio_2.Text = "Буфер обмена";
-			this._radio_2.UseVisualStyleBackColor = true;
-			this._radio_2.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
+			this._radio_clipboard.AutoSize = true;
+			this._radio_clipboard.Location = new System.Drawing.Point(23, 39);
+			this._radio_clipboard.Name = "_radio_clipboard";
+			this._radio_clipboard.Size = new System.Drawing.Size(98, 17);
+			this._radio_clipboard.TabIndex = 0;
+			this._radio_clipboard.TabStop = true;
+			this._radio_clipboard.Text = "Буфер обмена";
+			this._radio_clipboard.UseVisualStyleBackColor = true;
+			this._radio_clipboard.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
 			// 
-			// _radio_1
+			// _radio_active_window
 			// 
-			this._radio_1.AutoSize = true;
-			this._radio_1.Checked = true;
-			this._radio_1.Location = new System.Drawing.Point(23, 16);
-			this._radio_1.Name = "_radio_1";
-			this._radio_1.Size = new System.Drawing.Size(100, 17);
-			this._radio_1.TabIndex = 0;
-			this._radio_1.TabStop = true;
-			this._radio_1.Text = "Активное окно";
-			this._radio_1.UseVisualStyleBackColor = true;
-			this._radio_1.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
+			this._radio_active_window.AutoSize = true;
+			this._radio_active_window.Checked = true;
+			this._radio_active_window.Location = new System.Drawing.Point(23, 16);
+			this._radio_active_window.Name = "_radio_active_window";
+			this._radio_active_window.Size = new System.Drawing.Size(100, 17);
+			this._radio_active_window.TabIndex = 0;
+			this._radio_active_window.TabStop = true;
+			this._radio_active_window.Text = "Активное окно";
+			this._radio_active_window.UseVisualStyleBackColor = true;
+			this._radio_active_window.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
 			// 
 			// groupBox5
 			// 
 			this.groupBox5.Controls.Add(this._btn_settings);
-			this.groupBox5.Controls.Add(this._check_4);
+			this.groupBox5.Controls.Add(this._check_verify_eds);
 			this.groupBox5.Location = new System.Drawing.Point(593, 139);
 			this.groupBox5.Name = "groupBox5";
 			this.groupBox5.Size = new System.Drawing.Size(120, 118);
@@ -328,16 +328,16 @@ namespace Ixrora.Ws.BrcSrv
 			this._btn_settings.UseVisualStyleBackColor = true;
 			this._btn_settings.Click += new System.EventHandler(this.OnButton_EDSSettings_Click);
 			// 
-			// _check_4
+			// _check_verify_eds
 			// 
-			this._check_4.AutoSize = true;
-			this._check_4.Location = new System.Drawing.Point(7, 17);
-			this._check_4.Name = "_check_4";
-			this._check_4.Size = new System.Drawing.Size(102, 17);
-			this._check_4.TabIndex = 0;
-			this._check_4.Text = "Проверка ЭЦП";
-			this._check_4.UseVisualStyleBackColor = true;
-			this._check_4.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
+			this._check_verify_eds.AutoSize = true;
+			this._check_verify_eds.Location = new System.Drawing.Point(7, 17);
+			this._check_verify_eds.Name = "_check_verify_eds";
+			this._check_verify_eds.Size = new System.Drawing.Size(102, 17);
+			this._check_verify_eds.TabIndex = 0;
+			this._check_verify_eds.Text = "Проверка ЭЦП";
+			this._check_verify_eds.UseVisualStyleBackColor = true;
+			this._check_verify_eds.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
 			// 
 			// _code_page_list
 			// 
@@ -377,7 +377,7 @@ namespace Ixrora.Ws.BrcSrv
 			// 
 			// groupBox6
 			// 
-			this.groupBox6.Controls.Add(this._check_5);
+			this.groupBox6.Controls.Add(this._check_hex_string);
 			this.groupBox6.Controls.Add(this._code_page_list);
 			this.groupBox6.Location = new System.Drawing.Point(387, 138);
 			this.groupBox6.Name = "groupBox6";
@@ -386,15 +386,15 @@ namespace Ixrora.Ws.BrcSrv
 			this.groupBox6.TabStop = false;
 			this.groupBox6.Text = "Кодировка";
 			// 
-			// _check_5
+			// _check_hex_string
 			// 
-			this._check_5.Location = new System.Drawing.Point(7, 47);
-			this._check_5.Name = "_check_5";
-			this._check_5.Size = new System.Drawing.Size(187, 31);
-			this._check_5.TabIndex = 3;
-			this._check_5.Text = "Кодировать значение штрих-кода как HEX-STRING";
-			this._check_5.UseVisualStyleBackColor = true;
-			this._check_5.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
+			this._check_hex_string.Location = new System.Drawing.Point(7, 47);
+			this._check_hex_string.Name = "_check_hex_string";
+			this._check_hex_string.Size = new System.Drawing.Size(187, 31);
+			this._check_hex_string.TabIndex = 3;
+			this._check_hex_string.Text = "Кодировать значение штрих-кода как HEX-STRING";
+			this._check_hex_string.UseVisualStyleBackColor = true;
+			this._check_hex_string.CheckedChanged += new System.EventHandler(this.OnCheckedChanged);
 			// 
 			// frmMain
 			// 
@@ -442,25 +442,25 @@ namespace Ixrora.Ws.BrcSrv
 		private System.Windows.Forms.Button _btn_search;
 		private System.Windows.Forms.Button _btn_start;
 		private System.Windows.Forms.GroupBox groupBox2;
-		private System.Windows.Forms.CheckBox _check_1;
-		private System.Windows.Forms.CheckBox _check_2;
+		private System.Windows.Forms.CheckBox _check_start_with_windows;
+		private System.Windows.Forms.CheckBox _check_auto_start_scanner;
 		private System.Windows.Forms.GroupBox groupBox3;
 		private System.Windows.Forms.RichTextBox _test_box;
 		private System.Windows.Forms.GroupBox groupBox4;
-		private System.Windows.Forms.RadioButton _radio_3;
-		private System.Windows.Forms.RadioButton _radio_2;
-		private System.Windows.Forms.RadioButton _radio_1;
+		private System.Windows.Forms.RadioButton _radio_own_window;
+		private System.Windows.Forms.RadioButton _radio_clipboard;
+		private System.Windows.Forms.RadioButton _radio_active_window;
 		private System.Windows.Forms.ComboBox _code_page_list;
-		private System.Windows.Forms.RadioButton _radio_4;
+		private System.Windows.Forms.RadioButton _radio_keyboard_buffer;
 		private System.Windows.Forms.Button _btn_stop;
 		private System.Windows.Forms.ComboBox _devices;
 		private System.Windows.Forms.Label label4;
 		private System.Windows.Forms.ErrorProvider _errorProvider;
 		private System.Windows.Forms.GroupBox groupBox5;
-		private System.Windows.Forms.CheckBox _check_4;
+		private System.Windows.Forms.CheckBox _check_verify_eds;
 		private System.Windows.Forms.Button _btn_settings;
-		private System.Windows.Forms.CheckBox _check_3;
+		private System.Windows.Forms.CheckBox _check_show_information_baloone;
 		private System.Windows.Forms.GroupBox groupBox6;
-		private System.Windows.Forms.CheckBox _check_5;
+		private System.Windows.Forms.CheckBox _check_hex_string;
 	}
 }

@@ -38,11 +38,11 @@ namespace Ixrora.Ws.BrcSrv
 				_binder.AddItem<ApplicationSettings>(
 				   "EncodeAsHexString",
 				   "Checked",
-				   _check_5);
+				   _check_hex_string);
 
 				// Binds a checkbox's Checked to the code page list's Enabled through an inverting
 				// converter, so the list is available only while that box is unchecked;
-				// UpdateUIConfig pushes _check_5 as a source for this reason.
+				// UpdateUIConfig pushes _check_hex_string as a source for this reason.
 				_binder.AddItem<System.Windows.Forms.CheckBox>(
 				   "Checked", "Enabled", _code_page_list,
 				   new InversBooleanConverter());
@@ -55,22 +55,22 @@ namespace Ixrora.Ws.BrcSrv
 				_binder.AddItem<ApplicationSettings>(
 					"StartWithWindows",
 					"Checked",
-					_check_1);
+					_check_start_with_windows);
 
 				_binder.AddItem<ApplicationSettings>(
 				   "AutoStartScanner",
 				   "Checked",
-				   _check_2);
+				   _check_auto_start_scanner);
 
 				_binder.AddItem<ApplicationSettings>(
 				   "ShowInformationBaloone",
 				   "Checked",
-				   _check_3);
+				   _check_show_information_baloone);
 
 				_binder.AddItem<ApplicationSettings>(
 				   "VerifyEDS",
 				   "Checked",
-				   _check_4);
+				   _check_verify_eds);
 
 
 
@@ -151,16 +151,16 @@ namespace Ixrora.Ws.BrcSrv
 				switch (Program.Logic.Settings.HandlerType)
 				{
 					case HandlerTypesEnum.Ws:
-						_radio_1.Checked = true;
+						_radio_active_window.Checked = true;
 						break;
 					case HandlerTypesEnum.Clipboard:
-						_radio_2.Checked = true;
+						_radio_clipboard.Checked = true;
 						break;
 					case HandlerTypesEnum.OwnWindow:
-						_radio_3.Checked = true;
+						_radio_own_window.Checked = true;
 						break;
 					case HandlerTypesEnum.Emulator:
-						_radio_4.Checked = true;
+						_radio_keyboard_buffer.Checked = true;
 						break;
 				}
 
@@ -178,9 +178,9 @@ namespace Ixrora.Ws.BrcSrv
 			_binder.UpdateTarget(Program.Logic.Settings);
 			_binder.UpdateTarget(Program.Logic);
 
-			// _check_5 is a binding source as well as a target, so it is pushed after the settings
+			// _check_hex_string is a binding source as well as a target, so it is pushed after the settings
 			// to refresh the controls that depend on its Checked state.
-			_binder.UpdateTarget(_check_5);
+			_binder.UpdateTarget(_check_hex_string);
 		}
 
 		private void UpdateConfig()
@@ -196,10 +196,10 @@ namespace Ixrora.Ws.BrcSrv
 				// value.
 				_binder.UpdateSource(Program.Logic.Settings);
 
-				if (_radio_1.Checked) Program.Logic.Settings.HandlerType = HandlerTypesEnum.Ws;
-				if (_radio_2.Checked) Program.Logic.Settings.HandlerType = HandlerTypesEnum.Clipboard;
-				if (_radio_3.Checked) Program.Logic.Settings.HandlerType = HandlerTypesEnum.OwnWindow;
-				if (_radio_4.Checked) Program.Logic.Settings.HandlerType = HandlerTypesEnum.Emulator;
+				if (_radio_active_window.Checked) Program.Logic.Settings.HandlerType = HandlerTypesEnum.Ws;
+				if (_radio_clipboard.Checked) Program.Logic.Settings.HandlerType = HandlerTypesEnum.Clipboard;
+				if (_radio_own_window.Checked) Program.Logic.Settings.HandlerType = HandlerTypesEnum.OwnWindow;
+				if (_radio_keyboard_buffer.Checked) Program.Logic.Settings.HandlerType = HandlerTypesEnum.Emulator;
 
 				// Сохраняется только по OK; правки из Validating остаются в памяти до OK или отмены
 				if (DialogResult == System.Windows.Forms.DialogResult.OK)

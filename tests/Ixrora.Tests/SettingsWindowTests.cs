@@ -24,14 +24,14 @@ namespace Ixrora.Tests
                     s.HandlerType = HandlerTypesEnum.Clipboard;
                 });
                 var form = Ui.Open();
-                Assert.True(Ui.Get<CheckBox>(form, "_check_2").Checked);
-                Assert.False(Ui.Get<CheckBox>(form, "_check_3").Checked);
+                Assert.True(Ui.Get<CheckBox>(form, "_check_auto_start_scanner").Checked);
+                Assert.False(Ui.Get<CheckBox>(form, "_check_show_information_baloone").Checked);
                 Assert.Equal("19200", Ui.Get<ComboBox>(form, "_com_speed_list").Text);
                 Assert.StartsWith("866 ", Ui.Get<ComboBox>(form, "_code_page_list").Text);
-                Assert.True(Ui.Get<RadioButton>(form, "_radio_2").Checked);
+                Assert.True(Ui.Get<RadioButton>(form, "_radio_clipboard").Checked);
 
-                Ui.Get<CheckBox>(form, "_check_3").Checked = true;
-                Ui.Get<RadioButton>(form, "_radio_4").Checked = true;
+                Ui.Get<CheckBox>(form, "_check_show_information_baloone").Checked = true;
+                Ui.Get<RadioButton>(form, "_radio_keyboard_buffer").Checked = true;
                 Ui.Get<ComboBox>(form, "_com_speed_list").Text = "115200";
                 Ui.Click(form, "_btn_ok");
                 var saved = new ApplicationSettings();
@@ -43,7 +43,7 @@ namespace Ixrora.Tests
                 Ui.OnDialog<frmMain>(dialog =>
                 {
                     Ui.Settings.PortSpeed = 300;
-                    Ui.Get<CheckBox>(dialog, "_check_3").Checked = false;
+                    Ui.Get<CheckBox>(dialog, "_check_show_information_baloone").Checked = false;
                 }, "_btn_cancel");
                 typeof(Program).GetMethod("OnSettings", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { null, EventArgs.Empty });
                 Assert.Equal(115200, Ui.Settings.PortSpeed);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
@@ -128,12 +127,10 @@ namespace Ixrora.Ws.BrcSrv
 			});
 
 				//Заполнить список кодировок
-				List<EncodingWrapper> codePages = new List<EncodingWrapper>();
 				// Lists every encoding the runtime reports, each resolved by code page and wrapped
 				// so the combo box can show it; the bound CodePage setting is converted to and
 				// from this text through EncodingToStringConverter.
-				codePages.AddRange((from c in Encoding.GetEncodings() select new EncodingWrapper(Encoding.GetEncoding(c.CodePage))).ToArray());
-				_code_page_list.Items.AddRange(codePages.ToArray());
+				_code_page_list.Items.AddRange((from c in Encoding.GetEncodings() select new EncodingWrapper(Encoding.GetEncoding(c.CodePage))).ToArray());
 
 				//Инициализация список COM-портов
 				PopulateCOMList();

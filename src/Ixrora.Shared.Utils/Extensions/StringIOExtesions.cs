@@ -32,8 +32,7 @@ namespace Ixrora.Shared.Utils.Extensions
             // Detects a byte order mark and falls back to UTF-8 when there is none.
             using (TextReader reader = new StreamReader(path, true))
             {
-                string content = reader.ReadToEnd();
-                return content;
+                return reader.ReadToEnd();
             }
         }
 

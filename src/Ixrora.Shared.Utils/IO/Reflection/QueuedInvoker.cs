@@ -177,13 +177,13 @@ namespace Ixrora.Shared.Utils.IO.Reflection
         /// Добавление элемента для урегулированного вызова метода
         /// </summary>
         /// <param name="target">Целевой объект</param>
-        /// <param name="methodInfo">Делегат вызова метода</param>
+        /// <param name="handler">Делегат вызова метода</param>
         /// <param name="parameters">Параметры</param>
-        public void QueueItem(object target, QueuedInvokerHandler methodInfo, object[] parameters)
+        public void QueueItem(object target, QueuedInvokerHandler handler, object[] parameters)
         {
             lock (_lock)
             {
-                this._current.Queue.Enqueue(new QueuedInvokerItem(target, methodInfo, parameters));
+                this._current.Queue.Enqueue(new QueuedInvokerItem(target, handler, parameters));
             }
         }
 

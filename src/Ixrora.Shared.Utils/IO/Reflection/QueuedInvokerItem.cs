@@ -24,13 +24,13 @@ namespace Ixrora.Shared.Utils.IO.Reflection
         /// Конструктор
         /// </summary>
         /// <param name="target"></param>
-        /// <param name="methodInfo"></param>
+        /// <param name="handler"></param>
         /// <param name="parameters"></param>
-        public QueuedInvokerItem(object target, QueuedInvokerHandler methodInfo, object[] parameters)
+        public QueuedInvokerItem(object target, QueuedInvokerHandler handler, object[] parameters)
         {
             this.m_Target = target;
             this.m_Parameters = parameters;
-            this.m_InvokeHandler = methodInfo;
+            this.m_InvokeHandler = handler;
         }
 
         /// <summary>
